@@ -104,6 +104,7 @@ public class LoadProgressBarC : MonoBehaviour
 		fg.type = UISprite.Type.Filled;
 		fg.fillDirection = UISprite.FillDirection.Horizontal;
 		fg.SetDimensions(854,13);
+		fg.fillAmount = _value / (float)_max;
 
 		GameObject maskpanel = UICreateC.createGameObject(cc,0,0,0);
 		maskpl = maskpanel.AddComponent<UIPanel>() as UIPanel;
@@ -184,8 +185,8 @@ public class LoadProgressBarC : MonoBehaviour
 		// Integer math: value 50 gives 855*50/100 = 427. Values outside 0..100 are not clamped
 		// here.
 		_value = int.Parse((_max * value /100).ToString());
-		// Before createChildren only _value is stored; the highlight position is applied when it
-		// is created.
+		// Before createChildren only _value is stored; the fill and the highlight position are
+		// applied when they are created.
 		if(fg){
 			fg.fillAmount = (value/100f);
 			tipBg.transform.localPosition = new Vector3(_value+14,1,0);
