@@ -29,12 +29,13 @@ namespace UnityEngine {
 		// next frame, and only while the object is active), then the Invokes that are due.
 		public static void playFrame(float seconds) {
 			time += seconds;
+			Routine[] waiting = coroutines.ToArray();
 			MonoBehaviour starting;
 			while((starting = unstarted.Find(m => m.gameObject.activeInHierarchy)) != null) {
 				unstarted.Remove(starting);
 				call(starting, "Start");
 			}
-			foreach(Routine r in coroutines.ToArray()) {
+			foreach(Routine r in waiting) {
 				if(!coroutines.Contains(r) || !r.owner.gameObject.activeInHierarchy) continue;
 				if(!r.body.MoveNext()) coroutines.Remove(r);
 			}
