@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -5,6 +7,14 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public abstract class SceneTest {
+	// The example's placeholder data: the example/Game_Data/ folder above the test's own folder.
+	protected static readonly string dataPath = findDataPath(new DirectoryInfo(AppContext.BaseDirectory));
+
+	private static string findDataPath(DirectoryInfo dir) {
+		string path = Path.Combine(dir.FullName, "example", "Game_Data");
+		return Directory.Exists(path) ? path : findDataPath(dir.Parent);
+	}
+
 	protected SceneTest() {
 		Engine.reset();
 		MyUISettingsC.atlasAutoUpdate = MyUISettingsC.atlas = MyUISettingsC.atlas2 = null;
@@ -16,5 +26,6 @@ public abstract class SceneTest {
 		Screen.width = 1136;
 		Screen.height = 640;
 		Application.platform = RuntimePlatform.WindowsPlayer;
+		Application.dataPath = dataPath;
 	}
 }
