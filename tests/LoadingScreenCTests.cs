@@ -35,6 +35,7 @@ public class LoadingScreenCTests : SceneTest {
 		Assert.Equal("loading1", bg.gameObject.GetComponent<UITexture>().mainTexture.name);
 		UILabel[] labels = screen.GetComponentsInChildren<UILabel>();
 		Assert.NotEqual(string.Empty, labels[0].text);
+		Assert.Equal("MyDanicFont", labels[0].bitmapFont.name);
 		Assert.Equal("正在检查更新.....", labels[1].text);
 		Assert.Equal(0.4f, screen.GetComponentsInChildren<UISprite>().Single(s => s.name == "Foreground").fillAmount, 2);
 		screen.setPrgress("x", 150);

@@ -28,9 +28,6 @@ namespace UnityEngine {
 		public static Vector3 operator *(Vector3 v, float d) {
 			return new Vector3(v.x * d, v.y * d, v.z * d);
 		}
-		public override string ToString() {
-			return "(" + this.x + ", " + this.y + ", " + this.z + ")";
-		}
 	}
 
 	public struct Vector4 {
