@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
@@ -43,7 +42,6 @@ namespace UnityEngine {
 			GameObject go = obj as GameObject;
 			if(go != null) {
 				go.transform.parent = null;
-				Engine.scene.Remove(go);
 				go.destroyAll();
 				return;
 			}
