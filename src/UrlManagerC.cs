@@ -96,7 +96,8 @@ public class UrlManagerC
 			}	
 		}else if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXEditor) {
 			if(isLoadInlay){
-				url = "file://" + Application.dataPath + "/Raw/fantiResources";
+				// The iPhone player keeps packaged files in Raw; the Mac editor in StreamingAssets.
+				url = UrlManagerC.GetInlayFilePath("fantiResources");
 			}else{
 				url = "file://" + Application.persistentDataPath + "/fantiResources";
 			}

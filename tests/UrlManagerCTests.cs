@@ -17,6 +17,8 @@ public class UrlManagerCTests : SceneTest {
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		Assert.Equal("file:///game/App/App_Data/Raw/fantiResources/uiatlas/icons.os?x", UrlManagerC.ModuleAtlasPath("icons", "x"));
 		Assert.Equal("file:///game/App/App_Data/Raw/fantiResources/audio/7.os", UrlManagerC.GetAudioPath("7"));
+		Application.platform = RuntimePlatform.OSXEditor;
+		Assert.Equal("file:///game/App/App_Data/StreamingAssets/fantiResources/uiatlas/font.ab", UrlManagerC.ModelPath("font", "uiatlas"));
 	}
 
 	[Fact]
