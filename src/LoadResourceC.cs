@@ -47,28 +47,31 @@ public class LoadResourceC : MonoBehaviour
 		
 		yield return download;
            
-		// Each name maps to one MyUISettingsC field; getObject must be kept in step with these
-		// branches.
-		if(name == "font"){	
-			MyUISettingsC.font = download.assetBundle.Load("MyDanicFont", typeof(UIFont)) as UIFont;
-		}
+		// A failed download loads nothing for this name and the chain goes on to the next.
+		if(download.error == null){
+			// Each name maps to one MyUISettingsC field; getObject must be kept in step with these
+			// branches.
+			if(name == "font"){	
+				MyUISettingsC.font = download.assetBundle.Load("MyDanicFont", typeof(UIFont)) as UIFont;
+			}
 		
-		if(name == "number"){	
-			MyUISettingsC.number = download.assetBundle.Load("number", typeof(UIAtlas)) as UIAtlas;
+			if(name == "number"){	
+				MyUISettingsC.number = download.assetBundle.Load("number", typeof(UIAtlas)) as UIAtlas;
+			}
+			if(name == "iconantlas1"){	
+				MyUISettingsC.atlas = download.assetBundle.Load("iconantlas1", typeof(UIAtlas)) as UIAtlas;
+			}
+			if(name == "iconantlas2"){	
+				MyUISettingsC.atlas2 = download.assetBundle.Load("iconantlas2", typeof(UIAtlas)) as UIAtlas;
+			}
+			if(name == "iconantlas3"){	
+				MyUISettingsC.atlas3 = download.assetBundle.Load("iconantlas3", typeof(UIAtlas)) as UIAtlas;
+			}
+			if(name == "iconantlas4"){	
+				MyUISettingsC.atlas4 = download.assetBundle.Load("iconantlas4", typeof(UIAtlas)) as UIAtlas;
+			}	
+			download.assetBundle.Unload(false);
 		}
-		if(name == "iconantlas1"){	
-			MyUISettingsC.atlas = download.assetBundle.Load("iconantlas1", typeof(UIAtlas)) as UIAtlas;
-		}
-		if(name == "iconantlas2"){	
-			MyUISettingsC.atlas2 = download.assetBundle.Load("iconantlas2", typeof(UIAtlas)) as UIAtlas;
-		}
-		if(name == "iconantlas3"){	
-			MyUISettingsC.atlas3 = download.assetBundle.Load("iconantlas3", typeof(UIAtlas)) as UIAtlas;
-		}
-		if(name == "iconantlas4"){	
-			MyUISettingsC.atlas4 = download.assetBundle.Load("iconantlas4", typeof(UIAtlas)) as UIAtlas;
-		}	
-		download.assetBundle.Unload(false);
 		// Advance only after this download finishes, so loads never overlap.
 		this.lst.RemoveAt(0);
 		if(this.lst.Count > 0)

@@ -31,6 +31,20 @@ public class LoadResourceCTests : SceneTest {
 	}
 
 	[Fact]
+	public void aFailedDownloadLeavesOnlyItsOwnAtlasUnloaded() {
+		string uiatlas = Path.Combine(Directory.CreateTempSubdirectory().FullName, "fantiResources", "uiatlas");
+		Directory.CreateDirectory(uiatlas);
+		foreach(string file in Directory.GetFiles(dataPath + "/fantiResources/uiatlas")) {
+			if(Path.GetFileName(file) != "number.ab") File.Copy(file, Path.Combine(uiatlas, Path.GetFileName(file)));
+		}
+		Application.dataPath = Path.GetDirectoryName(Path.GetDirectoryName(uiatlas));
+		new GameObject().AddComponent<LoadResourceC>();
+		for(int i = 0; i < 7; i++) Engine.playFrame(0.1f);
+		Assert.Null(MyUISettingsC.number);
+		Assert.Single(loaded(), o => o == null);
+	}
+
+	[Fact]
 	public void serverResLoadsFromTheResourceServer() {
 		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 		free.Start();
