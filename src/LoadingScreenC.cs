@@ -148,8 +148,9 @@ public class LoadingScreenC : MonoBehaviour
 		}
 		float s = MainWinUtilC.calWinScale(1136,640, true, Screen.width, Screen.height);
 		float barY = -Screen.height/2 + 40*s;
-		// Bar is centred horizontally: half of its scaled 840 width to the left.
-		loadBar = UICreateC.create<LoadProgressBarC>(this.txtContain.gameObject, (int)(-840*s/2),barY,-80);
+		// Bar is centred horizontally: half of its 854 width, at the bar's own scale (never below 1),
+		// to the left.
+		loadBar = UICreateC.create<LoadProgressBarC>(this.txtContain.gameObject, (int)(-854*Math.Max(s,1)/2),barY,-80);
 		loadBar.name = "loadBar";
 		loadBar.setDepth(uiPanelDepth+3);
 		loadBar.setText(barStr);
