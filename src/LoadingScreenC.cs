@@ -402,6 +402,7 @@ public class LoadingScreenC : MonoBehaviour
 			GameObject.Destroy(this.bgs);
 			this.bgs = null;
 		}
+		if(this.bgs2 != null) this.bgs2.Unload();
 		if(this.bgLoading != null) {
 			GameObject.Destroy(this.bgLoading);
 			this.bgLoading = null;
