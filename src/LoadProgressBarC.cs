@@ -74,6 +74,7 @@ public class LoadProgressBarC : MonoBehaviour
 			// retrying until dispose stops it.
 			base.StartCoroutine(loadAtlas("autoUpdate"));
 		}
+		download.Dispose();
 	}
 	protected void createChildren(){
 		if(MyUISettingsC.atlasAutoUpdate == null) return;

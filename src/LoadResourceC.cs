@@ -72,6 +72,7 @@ public class LoadResourceC : MonoBehaviour
 			}	
 			download.assetBundle.Unload(false);
 		}
+		download.Dispose();
 		// Advance only after this download finishes, so loads never overlap.
 		this.lst.RemoveAt(0);
 		if(this.lst.Count > 0)

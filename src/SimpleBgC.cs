@@ -42,6 +42,7 @@ public class SimpleBgC : MonoBehaviour
 			this.texture.mainTexture = download.texture;
 			if(this.loadOverFun != null) this.loadOverFun(path);
 		}
+		download.Dispose();
 	}
 
 	public void setSize(int w, int h){

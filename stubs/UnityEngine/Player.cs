@@ -86,7 +86,7 @@ namespace UnityEngine {
 	public class WWW {
 		private static readonly HttpClient http = new HttpClient();
 		private readonly string url;
-		private readonly byte[] bytes;
+		private byte[] bytes;
 		public readonly string error;
 		public ThreadPriority threadPriority = ThreadPriority.Normal;
 
@@ -109,6 +109,11 @@ namespace UnityEngine {
 
 		public Texture2D texture {
 			get { return this.bytes == null ? null : new Texture2D { name = Path.GetFileNameWithoutExtension(this.url) }; }
+		}
+
+		// Frees the downloaded data.
+		public void Dispose() {
+			this.bytes = null;
 		}
 	}
 }
