@@ -28,7 +28,8 @@ public class LoadProgressBarC : MonoBehaviour
 	
 	void Start ()
 	{
-		base.StartCoroutine(loadAtlas("autoUpdate"));
+		// Started by name, so that dispose can stop it by name.
+		base.StartCoroutine("loadAtlas", "autoUpdate");
 		// Seeds the buffered text so createChildren can always read obj["label"] even if setText
 		// was never called.
 		if(!this.obj.ContainsKey("label")) this.obj["label"] = System.String.Empty;
@@ -72,7 +73,7 @@ public class LoadProgressBarC : MonoBehaviour
 		else{
 			// On error it retries immediately with no delay or limit, so an unreachable URL keeps
 			// retrying until dispose stops it.
-			base.StartCoroutine(loadAtlas("autoUpdate"));
+			base.StartCoroutine("loadAtlas", "autoUpdate");
 		}
 		download.Dispose();
 	}

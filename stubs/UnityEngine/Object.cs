@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
@@ -185,6 +186,11 @@ namespace UnityEngine {
 		// Runs the iterator up to its first yield now; Engine resumes it a frame at a time.
 		public void StartCoroutine(IEnumerator routine) {
 			Engine.startCoroutine(this, routine);
+		}
+		// Starts the iterator method of that name, non-public too, with its one argument.
+		public void StartCoroutine(string methodName, object value) {
+			MethodInfo method = this.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			this.StartCoroutine((IEnumerator)method.Invoke(this, new object[] { value }));
 		}
 		// Stops the coroutines made by the iterator method of that name.
 		public void StopCoroutine(string methodName) {
