@@ -13,7 +13,8 @@ public class LoadingScreenC : MonoBehaviour
 	/// </summary>
 	public const int BEGIN_LOAD = 0, ENTER_LOAD = 1, CODE_UPDATE = 2, LOGIN = 3;
 	/// <summary>
-	/// MAXDELAY_TIME is the auto-hide timeout for other types, in seconds.
+	/// MAXDELAY_TIME is the auto-hide timeout for other types, and MINDELAY_TIME the least time
+	/// shown before a hide takes effect, in seconds.
 	/// </summary>
 	private const float MAXDELAY_TIME = 13, MINDELAY_TIME = 1;
 	private int msgIndex;//arr index
@@ -112,20 +113,20 @@ public class LoadingScreenC : MonoBehaviour
 		this.bgs2.depth = 0;
 		bgs2.transform.localPosition = Vector3.zero;
 		// For type 1 both backgrounds get a picture, and randomBgPic picks which one shows.
-		if(this._type == 1 ) this.bgs2.Url = "loading/loading3.jpg";
+		if(this._type == ENTER_LOAD) this.bgs2.Url = "loading/loading3.jpg";
 		this.bgs2.gameObject.SetActive(false);
 		this.bgs = UICreateC.createSimpleBgC(this.txtContain.gameObject,System.String.Empty,0,0,Screen.width,Screen.height);
 		this.bgs.loadOverFun = loadBgComplete;
 		this.bgs.depth = 0;
 		bgs.transform.localPosition = Vector3.zero;
-		if(this._type == 0){
+		if(this._type == BEGIN_LOAD){
 			 this.bgs.Url = "loading/loading1.jpg";
-		}else if(this._type == 2){
+		}else if(this._type == CODE_UPDATE){
 			this.bgs.Url = "loading/loading1.jpg";
 		}else{			 
 			this.bgs.Url = "loading/loading2.jpg";
 		}
-		if(this._type != 1)  this.bgs.gameObject.SetActive(true);
+		if(this._type != ENTER_LOAD)  this.bgs.gameObject.SetActive(true);
 		randomBgPic();
 		
 		this.effectContain = NGUITools.AddChild<UIPanel>(gameObject);
@@ -184,7 +185,7 @@ public class LoadingScreenC : MonoBehaviour
 	
 	private void randomBgPic(){
 		if(this.bgs2 == null || this.bgs == null) return;
-		if(this._type != 1) return;
+		if(this._type != ENTER_LOAD) return;
 		// Range(0,10) gives 0..9, so bgs shows for 6..9 (40%) and bgs2 otherwise (60%).
 		int suijishu = UnityEngine.Random.Range(0,10);
 		
@@ -226,17 +227,17 @@ public class LoadingScreenC : MonoBehaviour
 			this.loadBar.setValue(value);
 		}
 	}
-	public void show(int type = 1, int pro = 100){
+	public void show(int type = ENTER_LOAD, int pro = 100){
 		
 		// Already visible: repeat calls are ignored, except type 0, which always resets.
-		if(isShow && type != 0){
+		if(isShow && type != BEGIN_LOAD){
 			return;
 		}
 		this.CancelInvoke("onFrame");
 		InvokeRepeating("onFrame",3,3);
 		this.onFrame();		
-		if(type == 1) randomBgPic();
-		else if(type == 0 || type == 2 ) {
+		if(type == ENTER_LOAD) randomBgPic();
+		else if(type == BEGIN_LOAD || type == CODE_UPDATE) {
 			if(this.bgs2 != null) this.bgs2.gameObject.SetActive(false);
 			if(this.bgs != null) this.bgs.gameObject.SetActive(true);
 		}else  {
@@ -256,7 +257,7 @@ public class LoadingScreenC : MonoBehaviour
 		}else{
 			scale = Screen.width/960f;
 		}	
-		if(type == 0) {
+		if(type == BEGIN_LOAD) {
 			this.uiPanelDepth = 0;
 			this.setPrgress("正在检查更新.....",pro);
 		}
@@ -279,11 +280,11 @@ public class LoadingScreenC : MonoBehaviour
 		this.isForBidden = false;
 		this.CancelInvoke("canHideFunc");
 		this.CancelInvoke("hide");
-		if(type != 0 && type != 2) this.Invoke("hide",LoadingScreenC.MAXDELAY_TIME);
-		this.Invoke("canHideFunc",1);
+		if(type != BEGIN_LOAD && type != CODE_UPDATE) this.Invoke("hide",LoadingScreenC.MAXDELAY_TIME);
+		this.Invoke("canHideFunc",LoadingScreenC.MINDELAY_TIME);
 	}
 	public void changeScene(int oldType, int newType){
-		if(oldType == 2){
+		if(oldType == CODE_UPDATE){
 			GameObject loginAnchor = GameObject.Find("AutoUpdate/Camera/Anchor");
 			if(loginAnchor != null && instance!=null){
 				instance.go.layer = loginAnchor.layer;
@@ -293,14 +294,14 @@ public class LoadingScreenC : MonoBehaviour
 			}
 			// Leaving the update scene: re-parent under the update camera and show the check
 			// screen.
-			getInstance().show(0, 100);
+			getInstance().show(BEGIN_LOAD, 100);
 			GameObject codeUpdate = GameObject.Find("codeUpdate");		
 			GameObject codeUpdate2 = GameObject.Find("CodeUpdate");
 			if(codeUpdate != null) GameObject.Destroy(codeUpdate);
 			if(codeUpdate2 != null) GameObject.Destroy(codeUpdate2);
 		}
 		
-		if(oldType == 0){
+		if(oldType == BEGIN_LOAD){
 			GameObject loginAnchor = GameObject.Find("UI Root (2D)/Camera/Anchor");
 			if(loginAnchor != null && instance!=null){
 				instance.go.layer = loginAnchor.layer;
@@ -314,7 +315,7 @@ public class LoadingScreenC : MonoBehaviour
 			if(autoUpdate != null ) GameObject.Destroy(autoUpdate);
 			if(autoUpdate2 != null ) GameObject.Destroy(autoUpdate2);
 		}
-		if(oldType == 3){
+		if(oldType == LOGIN){
 			GameObject loginAnchor = GameObject.Find("UI Root (2D)/Camera/Anchor");
 			if(loginAnchor != null && instance!=null){
 				instance.go.layer = loginAnchor.layer;
@@ -322,7 +323,7 @@ public class LoadingScreenC : MonoBehaviour
 				instance.go.transform.localScale = Vector3.one;
 				instance.go.transform.localPosition = new Vector3(0,0,-200);
 			}
-			getInstance().show(1,0);
+			getInstance().show(ENTER_LOAD,0);
 			if(login_bgPanel!=null) GameObject.Destroy(login_bgPanel);
 			if(login_cam!=null) GameObject.Destroy(login_cam);
 			if(login_model!=null) GameObject.Destroy(login_model);
