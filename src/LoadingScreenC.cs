@@ -35,7 +35,7 @@ public class LoadingScreenC : MonoBehaviour
 	private bool isBarVisible;
 	private int _type;
 	private bool canHide;
-	private bool isForBidden;
+	private bool hideRequested;
 	private SimpleBgC bgs;
 	private SimpleBgC bgs2;
 	private UITexture bgLoading;
@@ -85,7 +85,7 @@ public class LoadingScreenC : MonoBehaviour
 	private System.String barStr = System.String.Empty;
 	private int bgWidth = 1136;
 	private int bgHeight = 640;
-	private float currentAlpla = 1.0f;
+	private float currentAlpha = 1.0f;
 	
 	void Start ()
 	{
@@ -207,10 +207,10 @@ public class LoadingScreenC : MonoBehaviour
 			go.transform.localScale = new Vector3(1,1,1);
 			instance.go = go;
 			instance.go.transform.localScale = Vector3.one;
-			GameObject mainCamGo = GameObject.Find("Anchor");
+			GameObject anchor = GameObject.Find("Anchor");
 			// Requires an object named "Anchor" in the scene; without one this throws.
-			instance.go.layer = mainCamGo.layer;
-			instance.go.transform.parent = mainCamGo.transform;
+			instance.go.layer = anchor.layer;
+			instance.go.transform.parent = anchor.transform;
 			go.transform.localPosition = new Vector3(0,0,-200);
 		}
 		return instance;
@@ -247,7 +247,7 @@ public class LoadingScreenC : MonoBehaviour
 		this.SetIsHideMainUI(true);
 		this.gameObject.SetActive(true);
 		LoadingScreenC.isShow = true;
-		this.currentAlpla = 1;
+		this.currentAlpha = 1;
 		this._type = type;
 		float scale;
 		// At aspect 1.5 or wider, scale by height against 640, else by width against 960. For
@@ -267,7 +267,7 @@ public class LoadingScreenC : MonoBehaviour
 		}
 		instance.go.transform.localScale = new Vector3(1/scale,1/scale,1/scale);
 		if(this.txtContain != null) {
-			this.txtContain.alpha = this.currentAlpla;
+			this.txtContain.alpha = this.currentAlpha;
 			this.txtContain.depth = this.uiPanelDepth;
 			this.effectContain.depth = this.uiPanelDepth+1;
 			if(this.loadBar != null) {
@@ -277,7 +277,7 @@ public class LoadingScreenC : MonoBehaviour
 		// Hide requests in the first second are recorded and run by canHideFunc, so the overlay
 		// stays up at least 1s.
 		this.canHide = false;
-		this.isForBidden = false;
+		this.hideRequested = false;
 		this.CancelInvoke("canHideFunc");
 		this.CancelInvoke("hide");
 		if(type != BEGIN_LOAD && type != CODE_UPDATE) this.Invoke("hide",LoadingScreenC.MAXDELAY_TIME);
@@ -285,10 +285,10 @@ public class LoadingScreenC : MonoBehaviour
 	}
 	public void changeScene(int oldType, int newType){
 		if(oldType == CODE_UPDATE){
-			GameObject loginAnchor = GameObject.Find("AutoUpdate/Camera/Anchor");
-			if(loginAnchor != null && instance!=null){
-				instance.go.layer = loginAnchor.layer;
-				instance.go.transform.parent = loginAnchor.transform;
+			GameObject anchor = GameObject.Find("AutoUpdate/Camera/Anchor");
+			if(anchor != null && instance!=null){
+				instance.go.layer = anchor.layer;
+				instance.go.transform.parent = anchor.transform;
 				instance.go.transform.localScale = Vector3.one;
 				instance.go.transform.localPosition = new Vector3(0,0,-200);
 			}
@@ -302,10 +302,10 @@ public class LoadingScreenC : MonoBehaviour
 		}
 		
 		if(oldType == BEGIN_LOAD){
-			GameObject loginAnchor = GameObject.Find("UI Root (2D)/Camera/Anchor");
-			if(loginAnchor != null && instance!=null){
-				instance.go.layer = loginAnchor.layer;
-				instance.go.transform.parent = loginAnchor.transform;
+			GameObject anchor = GameObject.Find("UI Root (2D)/Camera/Anchor");
+			if(anchor != null && instance!=null){
+				instance.go.layer = anchor.layer;
+				instance.go.transform.parent = anchor.transform;
 				instance.go.transform.localScale = Vector3.one;
 				instance.go.transform.localPosition = new Vector3(0,0,-200);
 			}
@@ -316,10 +316,10 @@ public class LoadingScreenC : MonoBehaviour
 			if(autoUpdate2 != null ) GameObject.Destroy(autoUpdate2);
 		}
 		if(oldType == LOGIN){
-			GameObject loginAnchor = GameObject.Find("UI Root (2D)/Camera/Anchor");
-			if(loginAnchor != null && instance!=null){
-				instance.go.layer = loginAnchor.layer;
-				instance.go.transform.parent = loginAnchor.transform;
+			GameObject anchor = GameObject.Find("UI Root (2D)/Camera/Anchor");
+			if(anchor != null && instance!=null){
+				instance.go.layer = anchor.layer;
+				instance.go.transform.parent = anchor.transform;
 				instance.go.transform.localScale = Vector3.one;
 				instance.go.transform.localPosition = new Vector3(0,0,-200);
 			}
@@ -335,14 +335,14 @@ public class LoadingScreenC : MonoBehaviour
 		this.CancelInvoke("canHideFunc");
 		this.canHide = true;
 		// Runs a hide that was requested before the minimum display time passed.
-		if(this.isForBidden) this.hide();
+		if(this.hideRequested) this.hide();
 	}
 	
 	
 	public void hide(){
 		// Main UI and bar state are restored even when the fade is deferred.
 		this.SetIsHideMainUI(false);
-		this.isForBidden = true;
+		this.hideRequested = true;
 		this.isBarVisible = false;
 		if(!this.canHide || !LoadingScreenC.isShow) return;
 		LoadingScreenC.isShow = false;
@@ -352,13 +352,13 @@ public class LoadingScreenC : MonoBehaviour
 		this.InvokeRepeating("downAlpla",0.1f,0.1f);
 	}
 	private void downAlpla(){
-		this.currentAlpla -= 0.2f;
-		if(this.currentAlpla <= 0){
+		this.currentAlpha -= 0.2f;
+		if(this.currentAlpha <= 0){
 			this.gameObject.SetActive(false);
-			this.currentAlpla = 0;
+			this.currentAlpha = 0;
 			this.CancelInvoke("downAlpla");
 		}
-		this.txtContain.alpha = this.currentAlpla;
+		this.txtContain.alpha = this.currentAlpha;
 	}
 	
 	
