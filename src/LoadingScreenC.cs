@@ -91,19 +91,18 @@ public class LoadingScreenC : MonoBehaviour
 	{
 		this.txtContain = NGUITools.AddChild<UIPanel>(gameObject);
 		this.txtContain.name = "mcContain";
-		this.txtContain.transform.localPosition = new Vector3(0,0,0);
+		this.txtContain.transform.localPosition = Vector3.zero;
 		this.txtContain.transform.localScale = Vector3.one;
 		this.txtContain.depth = uiPanelDepth;
 		this.txtContain.renderQueue = UIPanel.RenderQueue.StartAt;
 		// Fixed render queue keeps the overlay above other NGUI panels.
 		this.txtContain.startingRenderQueue = 3500;
-		this.txtContain.transform.localPosition = new Vector3(0,0,0);
 		
 		this.tipsLabel = UICreateC.createLabel(this.txtContain.gameObject,System.String.Empty,0,-Screen.height / 2 ,100,30);
 		this.tipsLabel.pivot = UIWidget.Pivot.Center;
 		this.tipsLabel.alignment = NGUIText.Alignment.Center;
 		this.tipsLabel.effectStyle = UILabel.Effect.None;
-		this.tipsLabel.color = new Color32((byte)64,(byte)254,(byte)82,255);
+		this.tipsLabel.color = new Color32(64,254,82,255);
 		this.tipsLabel.depth = 2;
 		this.tipsLabel.fontSize = 20;
 		this.tipsLabel.name = "tipsLabel";
@@ -131,7 +130,7 @@ public class LoadingScreenC : MonoBehaviour
 		
 		this.effectContain = NGUITools.AddChild<UIPanel>(gameObject);
 		this.effectContain.name = "effectContain";
-		this.effectContain.transform.localPosition = new Vector3(0,0,0);
+		this.effectContain.transform.localPosition = Vector3.zero;
 		this.effectContain.transform.localScale = Vector3.one;
 		this.effectContain.depth = uiPanelDepth+1;
 		
@@ -160,7 +159,7 @@ public class LoadingScreenC : MonoBehaviour
 		loadBar.gameObject.SetActive(isBarVisible);
 		// Collider over the whole screen blocks clicks to the UI below while the overlay shows.
 		this.panelCollider = NGUITools.AddWidgetCollider(gameObject);
-		this.panelCollider.center = new Vector3(0,0,0);
+		this.panelCollider.center = Vector3.zero;
 		this.panelCollider.size = new Vector3(Screen.width,Screen.height,0);
 		
 		this.bgWidth = (int)(1136 * s);
@@ -179,7 +178,7 @@ public class LoadingScreenC : MonoBehaviour
 	private void onFrame(){
 		this.msgIndex = UnityEngine.Random.Range(0,this.msgArr.Length);
 		if(this.tipsLabel != null) {
-			this.tipsLabel.text = this.msgArr[this.msgIndex].ToString();
+			this.tipsLabel.text = this.msgArr[this.msgIndex];
 		}
 	}
 	
@@ -204,7 +203,6 @@ public class LoadingScreenC : MonoBehaviour
 			GameObject go = new GameObject();
 			instance = go.AddComponent<LoadingScreenC>();
 			go.name="LoadingScreenC";
-			go.transform.localScale = new Vector3(1,1,1);
 			instance.go = go;
 			instance.go.transform.localScale = Vector3.one;
 			GameObject anchor = GameObject.Find("Anchor");
