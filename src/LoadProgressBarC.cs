@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public class LoadProgressBarC : MonoBehaviour
 {
-	private Dictionary<System.String,System.Object> obj = new Dictionary<System.String,System.Object>();
+	private Dictionary<System.String,System.Object> pendingValues = new Dictionary<System.String,System.Object>();
 	private float scale;
 
 	public UISlicedSprite bg;
@@ -30,9 +30,9 @@ public class LoadProgressBarC : MonoBehaviour
 	{
 		// Started by name, so that dispose can stop it by name.
 		base.StartCoroutine("loadAtlas", "autoUpdate");
-		// Seeds the buffered text so createChildren can always read obj["label"] even if setText
-		// was never called.
-		if(!this.obj.ContainsKey("label")) this.obj["label"] = System.String.Empty;
+		// Seeds the buffered text so createChildren can always read pendingValues["label"] even if
+		// setText was never called.
+		if(!this.pendingValues.ContainsKey("label")) this.pendingValues["label"] = System.String.Empty;
 		if(MyUISettingsC.atlasAutoUpdate == null){
 			// Atlas not loaded yet: poll every 0.01s; createChildren returns early until the atlas
 			// exists and then cancels the polling.
@@ -54,7 +54,7 @@ public class LoadProgressBarC : MonoBehaviour
             {
                 url = UrlManagerC.GetInlayFilePath("fantiResources/uiatlas/" + UrlManagerC.getTypeByPlatForm(name));                
             }
-            else if(File.Exists(url)){  
+            else{
 				url = "file://"+url;
 			}
         }
@@ -86,8 +86,7 @@ public class LoadProgressBarC : MonoBehaviour
         // Never shrinks below native size on small screens.
         if (scale < 1) scale = 1;
         transform.localScale = Vector3.one * scale;
-		GameObject cc = gameObject;
-		bg = NGUITools.AddWidget<UISlicedSprite>(cc);
+		bg = NGUITools.AddWidget<UISlicedSprite>(gameObject);
 		bg.name = "Background";
 		bg.pivot = UIWidget.Pivot.Left;
 		bg.atlas = MyUISettingsC.atlasAutoUpdate;
@@ -96,7 +95,7 @@ public class LoadProgressBarC : MonoBehaviour
 		bg.transform.localScale = Vector3.one;
 		bg.SetDimensions(854,13);
 		
-		fg = NGUITools.AddWidget<UISprite>(cc);
+		fg = NGUITools.AddWidget<UISprite>(gameObject);
 		fg.name = "Foreground";
 		fg.pivot = UIWidget.Pivot.Left;
 		fg.atlas = MyUISettingsC.atlasAutoUpdate;
@@ -108,8 +107,8 @@ public class LoadProgressBarC : MonoBehaviour
 		fg.SetDimensions(854,13);
 		fg.fillAmount = _value / (float)_max;
 
-		GameObject maskpanel = UICreateC.createGameObject(cc,0,0,0);
-		maskpl = maskpanel.AddComponent<UIPanel>() as UIPanel;
+		GameObject maskpanel = UICreateC.createGameObject(gameObject,0,0,0);
+		maskpl = maskpanel.AddComponent<UIPanel>();
 		maskpl.clipping = UIDrawCall.Clipping.SoftClip;
 		// Clip region centred at x=426, half the 854 track, so the highlight is clipped to the bar
 		// area.
@@ -127,11 +126,11 @@ public class LoadProgressBarC : MonoBehaviour
 		tipBg.SetDimensions(240,83);
 		tipBg.depth = 2;
 
-		label = NGUITools.AddWidget<UILabel>(cc);
+		label = NGUITools.AddWidget<UILabel>(gameObject);
 		label.fontSize = 20;
 		label.bitmapFont = MyUISettingsC.font;
 		label.pivot = UIWidget.Pivot.Center;
-		label.text = obj["label"].ToString();
+		label.text = pendingValues["label"].ToString();
 		label.transform.localScale = Vector3.one;
 		label.effectStyle = UILabel.Effect.None;
 		label.transform.localPosition = new Vector3(_max/2,-25f,-1);
@@ -155,7 +154,7 @@ public class LoadProgressBarC : MonoBehaviour
 			label.text = value;
 		}else{
 			// Label not built yet; kept until createChildren copies it in.
-			this.obj["label"] = value;
+			this.pendingValues["label"] = value;
 		}
 	}
 	public void setLocation(float x, float y){
@@ -186,7 +185,7 @@ public class LoadProgressBarC : MonoBehaviour
 	public void setValue(int value){
 		// Integer math: value 50 gives 855*50/100 = 427. Values outside 0..100 are not clamped
 		// here.
-		_value = int.Parse((_max * value /100).ToString());
+		_value = _max * value / 100;
 		// Before createChildren only _value is stored; the fill and the highlight position are
 		// applied when they are created.
 		if(fg){
