@@ -12,15 +12,14 @@ public class LoadResourceC : MonoBehaviour
 	private static Dictionary<System.String, System.Int32> at;
 
 	public LoadResourceC(){
-		List<System.String> l = new List<System.String>(); 
+		lst = new List<System.String>();
 		// Order matters: Start uses atlas4 as the marker for "all loaded", and it is loaded last.
-		l.Add("iconantlas3");
-		l.Add("font");
-		l.Add("number");
-		l.Add("iconantlas1");
-		l.Add("iconantlas2");
-		l.Add("iconantlas4");
-		lst = l;
+		lst.Add("iconantlas3");
+		lst.Add("font");
+		lst.Add("number");
+		lst.Add("iconantlas1");
+		lst.Add("iconantlas2");
+		lst.Add("iconantlas4");
 	}
 	
 	void Start ()

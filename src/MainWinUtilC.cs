@@ -20,8 +20,6 @@ public class MainWinUtilC {
 			width = realScreenW;
 			height *= wScale;  
 		}
-		float scaleX = width / winW;
-		float scaleY = height / winH;
-		return  scaleY;
+		return height / winH;
 	}
 }

@@ -28,7 +28,7 @@ public class UrlManagerC
 	public static string getUrl()
 	{
 		if (serverResourcesPath == string.Empty) {
-			serverResourcesPath = serverResourcesPath = "http://"+ServerConfigC.cdn_server+serverRootPath+"/fantiResources";
+			serverResourcesPath = "http://"+ServerConfigC.cdn_server+serverRootPath+"/fantiResources";
 		}
 		return serverResourcesPath;
 		
@@ -145,10 +145,9 @@ public class UrlManagerC
 	
 	public static string getLocalResourcePath()
 	{
-		string newPath = string.Empty;
 		// Trims two path segments from dataPath; for example "D:/game/App/App_Data" becomes
 		// "D:/game/App", then "D:/game/fantiResources".
-		newPath = Application.dataPath.Substring (0, Application.dataPath.LastIndexOf("/"));
+		string newPath = Application.dataPath.Substring (0, Application.dataPath.LastIndexOf("/"));
 		newPath = newPath.Substring (0, newPath.LastIndexOf("/")) + "/fantiResources";
 		return newPath;
 	}
